@@ -34,4 +34,100 @@ public class DataServiceTests
         Assert.DoesNotContain("Test fruit", names);
         Assert.DoesNotContain("Test tools", names);
     }
+
+    int AddEmployee(string userName, bool isActive = true)
+    {
+        service.InsertNewEmployee(new Pservice { FirstName = "Test", LastName = "Employee", Gender = "F", UserName = userName, Password = "secret", IsActive = isActive });
+        return Id(service.GetAllEmployee(), "UserName", userName, "EmpID");
+    }
+
+    bool EmployeeLogsIn(string userName, string password) =>
+        service.CheckEMPLogin(new Pservice { UserName = userName, Password = password });
+
+    bool AdminLogsIn(string password) =>
+        service.CheckAdminLogin(new Pservice { UserName = "admin", Password = password });
+
+    [Fact]
+    public void EmployeesAreAddedReadUpdatedAndDeleted()
+    {
+        var anna = AddEmployee("records.anna");
+        var ben = AddEmployee("records.ben");
+        Assert.Equal("records.anna", service.GetEmployeeDetails(anna).Rows[0]["UserName"]);
+
+        service.UpdateEmployeeDetails(new Pservice { EmpID = anna, FirstName = "Anna", LastName = "Berg", Gender = "F", UserName = "records.anna2", Password = "new", IsActive = false });
+        var details = service.GetEmployeeDetails(anna).Rows[0];
+        Assert.Equal("records.anna2", details["UserName"]);
+        Assert.Equal("Berg", details["LastName"]);
+        Assert.False(Convert.ToBoolean(details["IsActive"]));
+
+        service.DeleteEmployee(ben);
+        var userNames = Column(service.GetAllEmployee(), "UserName");
+        Assert.Contains("records.anna2", userNames);
+        Assert.DoesNotContain("records.ben", userNames);
+    }
+
+    [Fact]
+    public void OnlyAnActiveEmployeeWithTheRightPasswordLogsIn()
+    {
+        var id = AddEmployee("login.carl");
+        AddEmployee("login.dora", isActive: false);
+
+        Assert.True(EmployeeLogsIn("login.carl", "secret"));
+        Assert.False(EmployeeLogsIn("login.carl", "wrong"));
+        Assert.False(EmployeeLogsIn("login.dora", "secret"));
+        Assert.Equal(id, Convert.ToInt32(service.GetEMPDetails("login.carl").Rows[0]["EmpID"]));
+        Assert.Equal(id, Convert.ToInt32(service.GetEmpData("login.carl").Rows[0]["EmpID"]));
+    }
+
+    [Fact]
+    public void AnApprovedResetRequestSetsTheNewPassword()
+    {
+        var id = AddEmployee("reset.erik");
+        service.PassResetReq(id);
+        Assert.Contains(id.ToString(), Column(service.GetPassRequest(), "EmpID"));
+
+        service.ResetPass(id, "reset");
+        service.RequestApproved(id);
+
+        Assert.DoesNotContain(id.ToString(), Column(service.GetPassRequest(), "EmpID"));
+        Assert.True(EmployeeLogsIn("reset.erik", "reset"));
+    }
+
+    [Fact]
+    public void AnEmployeeChangesHisPassword()
+    {
+        var id = AddEmployee("change.finn");
+        service.ChangeEMPPass(id, "changed");
+
+        Assert.True(EmployeeLogsIn("change.finn", "changed"));
+        Assert.False(EmployeeLogsIn("change.finn", "secret"));
+    }
+
+    [Fact]
+    public void TheSeedAdminLogsInOnlyWithHisPassword()
+    {
+        Assert.True(AdminLogsIn("admin"));
+        Assert.Equal("admin", service.GetAdminData(new Pservice { UserName = "admin", Password = "admin" }).Rows[0]["UserName"]);
+        Assert.False(AdminLogsIn("wrong"));
+        Assert.Equal(0, service.GetAdminData(new Pservice { UserName = "admin", Password = "wrong" }).Rows.Count);
+    }
+
+    [Fact]
+    public void TheAdminLogsInWithHisChangedPassword()
+    {
+        service.ChangeAdminPassword(new Pservice { UserName = "admin", Password = "changed" });
+        var logsInWithNew = AdminLogsIn("changed");
+        var logsInWithOld = AdminLogsIn("admin");
+        service.ChangeAdminPassword(new Pservice { UserName = "admin", Password = "admin" });
+
+        Assert.True(logsInWithNew);
+        Assert.False(logsInWithOld);
+    }
+
+    [Fact]
+    public void GetAdminPassAnswersOnlyAKnownAdmin()
+    {
+        Assert.Equal("Hello.. Your Password is admin", service.GetAdminPass("admin"));
+        Assert.Equal("Please Enter Valid UserName...", service.GetAdminPass("nobody"));
+    }
 }
