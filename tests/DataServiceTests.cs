@@ -130,4 +130,87 @@ public class DataServiceTests
         Assert.Equal("Hello.. Your Password is admin", service.GetAdminPass("admin"));
         Assert.Equal("Please Enter Valid UserName...", service.GetAdminPass("nobody"));
     }
+
+    [Fact]
+    public void SubCategoriesAreListedByCategoryUpdatedAndDeleted()
+    {
+        service.InserNewSubCategory(new Pservice { CatID = 901, SubCatName = "Test apples" });
+        service.InserNewSubCategory(new Pservice { CatID = 901, SubCatName = "Test pears" });
+        service.InserNewSubCategory(new Pservice { CatID = 902, SubCatName = "Test hammers" });
+        Assert.Equivalent(new[] { "Test apples", "Test pears" }, Column(service.GetSubCatbyCat(901), "SubCatName"));
+
+        var all = service.GetAllSubCategories();
+        service.UpdateSubCategory(new Pservice { SubCatID = Id(all, "SubCatName", "Test pears", "SubCatID"), CatID = 902, SubCatName = "Test saws" });
+        service.DeleteSubCategory(new Pservice { SubCatID = Id(all, "SubCatName", "Test apples", "SubCatID") });
+
+        Assert.Empty(Column(service.GetSubCatbyCat(901), "SubCatName"));
+        Assert.Equivalent(new[] { "Test hammers", "Test saws" }, Column(service.GetSubCatbyCat(902), "SubCatName"));
+    }
+
+    static Pservice Product(string name) => new Pservice
+    {
+        SubCatID = 1, ProductName = name, ProductImage = name + ".png", Price = 12.50m, QTY = 40,
+        MFGDate = new DateTime(2026, 1, 2), EXPDate = new DateTime(2027, 1, 2), InStock = true
+    };
+
+    [Fact]
+    public void ProductsAreReadUpdatedAndDeleted()
+    {
+        service.InsertNewProduct(Product("Test milk"));
+        service.InsertNewProduct(Product("Test bread"));
+        var id = Id(service.GetAllProducts(), "ProductName", "Test milk", "ProductID");
+        var milk = service.GetProductDetails(id).Rows[0];
+        Assert.Equal("Test milk.png", milk["ProductImage"]);
+        Assert.Equal(12.50m, Convert.ToDecimal(milk["Price"]));
+        Assert.Equal(new DateTime(2027, 1, 2), Convert.ToDateTime(milk["EXPDate"]));
+        Assert.Equal(id, Convert.ToInt32(service.GetProductDetailsByProductName("Test milk").Rows[0]["ProductID"]));
+
+        var update = Product("Test cheese");
+        update.ProductID = id;
+        update.QTY = 5;
+        service.UpdateProduct(update);
+        Assert.Equal("5", service.GetProductDetailsByProductName("Test cheese").Rows[0]["QTY"].ToString());
+
+        service.DeleteProduct(id);
+        Assert.Empty(service.GetProductDetails(id).Rows);
+        Assert.Single(service.GetProductDetailsByProductName("Test bread").Rows);
+        service.DeleteAllProduct();
+        Assert.Empty(service.GetAllProducts().Rows);
+    }
+
+    [Fact]
+    public void PurchaseOrdersAreListedAndReadById()
+    {
+        foreach (var vendor in new[] { "Test vendor A", "Test vendor B" })
+        {
+            service.InsertNewPurchaseOrder(new Pservice { VendorName = vendor, VendorAddress = "Main street", VendorContact = 5550100, ProductID = 7, Price = 2m, QTY = 3, Total = 6m, PurchaseDate = DateTime.Today });
+        }
+        var id = Id(service.GetAllPurchaseOrders(), "VendorName", "Test vendor B", "PurchaseID");
+
+        var order = service.GetPurchaseDetails(id).Rows[0];
+        Assert.Equal("Test vendor B", order["VendorName"]);
+    }
+
+    [Fact]
+    public void ASaleIsRecordedUnderANewOrderId()
+    {
+        var oid = service.GetNewOrderID();
+        Assert.Equal(1, oid);
+        service.InsertNewProduct(Product("Test soap"));
+        var product = Id(service.GetAllProducts(), "ProductName", "Test soap", "ProductID");
+
+        foreach (var customer in new[] { "Test customer", "Test customer too" })
+        {
+            service.InsertDailyOrder(new Pservice { OID = oid, EmpID = 3, CustomerName = customer, ProductID = product, QTY = 2, PaymentType = "Cash", SubTotal = 25m });
+        }
+        service.UpdateProductQTY(product, 36);
+        service.InsertOrderInMaster(new Pservice { OID = oid, EmpID = 3, Total = 50m });
+
+        Assert.Equal(2, service.GetNewOrderID());
+        Assert.Equal("36", service.GetProductDetails(product).Rows[0]["QTY"].ToString());
+        var line = Id(service.GetAllDailyOrders(), "CustomerName", "Test customer too", "DOID");
+        var details = service.GetDailyOrderDetails(line).Rows[0];
+        Assert.Equal(oid.ToString(), details["OID"].ToString());
+        Assert.Equal(25m, Convert.ToDecimal(details["SubTotal"]));
+    }
 }

@@ -6,6 +6,14 @@ CREATE TABLE PassRequest (ReqID int IDENTITY(1,1) PRIMARY KEY, EmpID int NOT NUL
 CREATE TABLE Admin (AdminID int IDENTITY(1,1) PRIMARY KEY, UserName nvarchar(50) NOT NULL, Password nvarchar(50) NOT NULL);
 INSERT INTO Admin (UserName, Password) VALUES ('admin', 'admin');
 CREATE TABLE Category (CatID int IDENTITY(1,1) PRIMARY KEY, CatName nvarchar(100) NOT NULL);
+CREATE TABLE SubCategory (SubCatID int IDENTITY(1,1) PRIMARY KEY, CatID int NOT NULL, SubCatName nvarchar(100) NOT NULL);
+CREATE TABLE Product (ProductID int IDENTITY(1,1) PRIMARY KEY, SubCatID int NOT NULL, ProductName nvarchar(100) NOT NULL, ProductImage nvarchar(200),
+    Price decimal(18,2) NOT NULL, QTY int NOT NULL, MFGDate datetime, EXPDate datetime, InStock bit NOT NULL);
+CREATE TABLE PurchaseOrder (PurchaseID int IDENTITY(1,1) PRIMARY KEY, VendorName nvarchar(100), VendorAddress nvarchar(200), VendorContact decimal(18,0),
+    ProductID int NOT NULL, Price decimal(18,2) NOT NULL, QTY int NOT NULL, Total decimal(18,2) NOT NULL, PurchaseDate datetime);
+CREATE TABLE DailyOrder (DOID int IDENTITY(1,1) PRIMARY KEY, OID int NOT NULL, EmpID int NOT NULL, CustomerName nvarchar(100), ProductID int NOT NULL,
+    QTY int NOT NULL, PaymentType nvarchar(50), SubTotal decimal(18,2) NOT NULL, OrderDate datetime);
+CREATE TABLE OrderMaster (OMID int IDENTITY(1,1) PRIMARY KEY, OID int NOT NULL, EmpID int NOT NULL, Total decimal(18,2) NOT NULL, OrderDate datetime);
 GO
 CREATE PROCEDURE GetPayTypes
 AS
@@ -94,4 +102,88 @@ GO
 CREATE PROCEDURE GetAdminPass @UName nvarchar(50)
 AS
 SELECT Password FROM Admin WHERE UserName = @UName;
+GO
+CREATE PROCEDURE GetAllSubCategories
+AS
+SELECT * FROM SubCategory;
+GO
+CREATE PROCEDURE GetSubCatbyCat @CID int
+AS
+SELECT * FROM SubCategory WHERE CatID = @CID;
+GO
+CREATE PROCEDURE InserNewSubCategory @CID int, @Sname nvarchar(100)
+AS
+INSERT INTO SubCategory (CatID, SubCatName) VALUES (@CID, @Sname);
+GO
+CREATE PROCEDURE UpdateSubCategory @SID int, @CID int, @Sname nvarchar(100)
+AS
+UPDATE SubCategory SET CatID = @CID, SubCatName = @Sname WHERE SubCatID = @SID;
+GO
+CREATE PROCEDURE DeleteSubCategory @SID int
+AS
+DELETE FROM SubCategory WHERE SubCatID = @SID;
+GO
+CREATE PROCEDURE InsertNewProduct @SID int, @Pname nvarchar(100), @PImage nvarchar(200), @Price decimal(18,2), @QTY int, @MFGDate datetime, @EXPDate datetime, @InStock bit
+AS
+INSERT INTO Product (SubCatID, ProductName, ProductImage, Price, QTY, MFGDate, EXPDate, InStock) VALUES (@SID, @Pname, @PImage, @Price, @QTY, @MFGDate, @EXPDate, @InStock);
+GO
+CREATE PROCEDURE GetAllProducts
+AS
+SELECT * FROM Product;
+GO
+CREATE PROCEDURE GetProductDetails @PID int
+AS
+SELECT * FROM Product WHERE ProductID = @PID;
+GO
+CREATE PROCEDURE GetProductDetailsByProductName @PName nvarchar(100)
+AS
+SELECT * FROM Product WHERE ProductName = @PName;
+GO
+CREATE PROCEDURE UpdateProduct @SID int, @Pname nvarchar(100), @PImage nvarchar(200), @Price decimal(18,2), @QTY int, @MFGDate datetime, @EXPDate datetime, @InStock bit, @PID int
+AS
+UPDATE Product SET SubCatID = @SID, ProductName = @Pname, ProductImage = @PImage, Price = @Price, QTY = @QTY, MFGDate = @MFGDate, EXPDate = @EXPDate, InStock = @InStock WHERE ProductID = @PID;
+GO
+CREATE PROCEDURE DeleteProduct @PID int
+AS
+DELETE FROM Product WHERE ProductID = @PID;
+GO
+CREATE PROCEDURE DeleteAllProduct
+AS
+DELETE FROM Product;
+GO
+CREATE PROCEDURE InsertNewPurchaseOrder @Vname nvarchar(100), @VAdd nvarchar(200), @VMob decimal(18,0), @PID int, @Price decimal(18,2), @QTY int, @Total decimal(18,2), @PDate datetime
+AS
+INSERT INTO PurchaseOrder (VendorName, VendorAddress, VendorContact, ProductID, Price, QTY, Total, PurchaseDate) VALUES (@Vname, @VAdd, @VMob, @PID, @Price, @QTY, @Total, @PDate);
+GO
+CREATE PROCEDURE GetAllPurchaseOrders
+AS
+SELECT * FROM PurchaseOrder;
+GO
+CREATE PROCEDURE GetPurchaseDetails @PID int
+AS
+SELECT * FROM PurchaseOrder WHERE PurchaseID = @PID;
+GO
+CREATE PROCEDURE GetNewOrderID
+AS
+SELECT OID FROM OrderMaster WHERE OID = (SELECT MAX(OID) FROM OrderMaster);
+GO
+CREATE PROCEDURE InsertDailyOrder @OID int, @EID int, @CName nvarchar(100), @PID int, @QTY int, @PType nvarchar(50), @Total decimal(18,2), @ODate datetime
+AS
+INSERT INTO DailyOrder (OID, EmpID, CustomerName, ProductID, QTY, PaymentType, SubTotal, OrderDate) VALUES (@OID, @EID, @CName, @PID, @QTY, @PType, @Total, @ODate);
+GO
+CREATE PROCEDURE UpdateProductQTY @PID int, @QTY int
+AS
+UPDATE Product SET QTY = @QTY WHERE ProductID = @PID;
+GO
+CREATE PROCEDURE InsertOrderInMaster @EID int, @OID int, @GTotal decimal(18,2), @ODate datetime
+AS
+INSERT INTO OrderMaster (OID, EmpID, Total, OrderDate) VALUES (@OID, @EID, @GTotal, @ODate);
+GO
+CREATE PROCEDURE GetAllDailyOrders
+AS
+SELECT * FROM DailyOrder;
+GO
+CREATE PROCEDURE GetDailyOrderDetails @DOID int
+AS
+SELECT * FROM DailyOrder WHERE DOID = @DOID;
 GO
