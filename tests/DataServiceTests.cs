@@ -207,6 +207,7 @@ public class DataServiceTests
         service.InsertOrderInMaster(new Pservice { OID = oid, EmpID = 3, Total = 50m });
 
         Assert.Equal(2, service.GetNewOrderID());
+        Assert.Equal(3, new DataService().GetNewOrderID());
         Assert.Equal("36", service.GetProductDetails(product).Rows[0]["QTY"].ToString());
         var line = Id(service.GetAllDailyOrders(), "CustomerName", "Test customer too", "DOID");
         var details = service.GetDailyOrderDetails(line).Rows[0];

@@ -460,16 +460,29 @@ public class DataService
         {
             if (dt.Rows.Count > 0)
             {
-                return Convert.ToInt32(dt.Rows[0]["OID"].ToString()) + 1;
+                return ReserveOrderID(Convert.ToInt32(dt.Rows[0]["OID"].ToString()) + 1);
             }
             else
             {
-                return 1;
+                return ReserveOrderID(1);
             }
         }
         else
         {
-            return 1;
+            return ReserveOrderID(1);
+        }
+    }
+
+    static int LastOrderID;
+    static readonly object OrderIDLock = new object();
+
+    // An order is in OrderMaster only once it is placed, so the IDs handed out before that are kept here.
+    static int ReserveOrderID(int OID)
+    {
+        lock (OrderIDLock)
+        {
+            LastOrderID = Math.Max(LastOrderID + 1, OID);
+            return LastOrderID;
         }
     }
 
