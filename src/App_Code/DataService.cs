@@ -460,7 +460,7 @@ public class DataService
         {
             if (dt.Rows.Count > 0)
             {
-                return ReserveOrderID(Convert.ToInt32(dt.Rows[0]["OID"].ToString()) + 1);
+                return ReserveOrderID(Convert.ToInt32(dt.Rows[0]["OID"]) + 1);
             }
             else
             {
